@@ -8,6 +8,9 @@ namespace CORE
     {
         public class ShapeSweeper
         {
+            /// <summary>Where the section sits on the centerline, as the Justification input lists it.</summary>
+            public enum eJustification { TopLeft, TopCenter, TopRight, CenterLeft, Centroid, CenterRight, BottomLeft, BottomCenter, BottomRight }
+
             public ShapeSweeper()
             {
 

@@ -698,6 +698,16 @@ namespace CORE.Grasshopper.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        public static System.Drawing.Bitmap TT_TOOLBOX_24X24 {
+            get {
+                object obj = ResourceManager.GetObject("TT_TOOLBOX_24X24", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         public static System.Drawing.Bitmap SELRIRIO {
             get {
                 object obj = ResourceManager.GetObject("SELRIRIO", resourceCulture);
