@@ -61,7 +61,8 @@ namespace ExampleHost
                 {
                     int eq = arg.IndexOf('=');
                     var name = arg.Substring(0, eq);
-                    var input = component.Params.Input.FirstOrDefault(p => p.NickName == name || p.Name == name) ?? component.Params.Input[int.Parse(name)];
+                    var input = component.Params.Input.FirstOrDefault(p => p.NickName == name || p.Name == name);
+                    if (input == null) continue;
                     var source = new Param_GenericObject();
                     foreach (var branch in ParseTree(arg.Substring(eq + 1)))
                         foreach (var item in branch.Value) source.PersistentData.Append(source.Convert(item), branch.Key);
