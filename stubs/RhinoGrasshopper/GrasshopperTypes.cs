@@ -289,6 +289,12 @@ namespace Grasshopper.Kernel.Types
             }
             return false;
         }
+        /// <summary>The kind of curve first, then the curve itself.</summary>
+        public override bool Write(GH_IWriter writer)
+        {
+            writer.SetString("CurveType", m_value?.GetType().Name);
+            return base.Write(writer);
+        }
         public override bool CastTo<Q>(out Q target)
         {
             if (typeof(Q) == typeof(Line) && m_value != null && m_value.IsLinear()) { target = (Q)(object)new Line(m_value.PointAtStart, m_value.PointAtEnd); return true; }
