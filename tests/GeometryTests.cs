@@ -36,7 +36,7 @@ namespace Tests
             Assert.Equal(new[] { "{0} Polyline", "{0} True", "{0} True" }, CurveType(new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(2, 0, 0), new Point3d(2, 1, 0), new Point3d(0, 0, 0) })));
             var mixed = new PolyCurve();
             mixed.Append(new Line(new Point3d(0, 0, 0), new Point3d(1, 0, 0)));
-            mixed.Append(new Arc(new Circle(new Point3d(1, 1, 0), 1), new Interval(-System.Math.PI / 2, 0)));
+            mixed.Append(new Arc(new Circle(new Plane(new Point3d(1, 1, 0), Vector3d.ZAxis), 1), new Interval(-System.Math.PI / 2, 0)));
             Assert.Equal("{0} Curve", CurveType(mixed)[0]);
         }
 

@@ -75,6 +75,7 @@ namespace Tests
                 finally
                 {
                     ((Socket)((Grasshopper.Kernel.Types.IGH_Goo)connect.Params.Output[1].VolatileData.AllObjects(new GH_Path(0)).Single()).ScriptVariable()).Close();
+                    server.WaitFor("\"event\":\"disconnect\"");
                 }
             }
         }
@@ -108,7 +109,7 @@ namespace Tests
                 ((dynamic)goo).Write(chunk);
                 return chunk.Serialize_Xml();
             }
-            var arc = new ArcCurve(new Circle(new Point3d(1, 2, 3), 4));
+            var arc = new ArcCurve(new Circle(new Plane(new Point3d(1, 2, 3), Vector3d.ZAxis), 4));
             var brep = new SweepOneRail().PerformSweep(new LineCurve(new Point3d(0, 0, 0), new Point3d(0, 0, 5)), arc)[0];
             var read = new GhToGhGeometry(new GhToGhGeometryXML
             {

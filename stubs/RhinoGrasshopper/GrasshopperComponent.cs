@@ -27,7 +27,6 @@ namespace Grasshopper.Kernel
         }
         public GH_ComponentParamServer Params { get; } = new GH_ComponentParamServer();
         public abstract Guid ComponentGuid { get; }
-        public string Message { get; set; }
         protected abstract void RegisterInputParams(GH_InputParamManager pManager);
         protected abstract void RegisterOutputParams(GH_OutputParamManager pManager);
         protected abstract void SolveInstance(IGH_DataAccess DA);
@@ -82,7 +81,6 @@ namespace Grasshopper.Kernel
             readonly List<IGH_Param> m_list;
             internal GH_ParamManager(GH_Component owner, List<IGH_Param> list) { m_owner = owner; m_list = list; }
             public IGH_Param this[int index] => m_list[index];
-            public int ParamCount => m_list.Count;
 
             int Add<P>(P param, string name, string nickname, string description, GH_ParamAccess access, object[] defaults) where P : IGH_Param
             {

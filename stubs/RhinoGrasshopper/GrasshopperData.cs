@@ -35,15 +35,13 @@ namespace Grasshopper.Kernel.Data
         IEnumerable<object> AllObjects(GH_Path path);
     }
 
-    public class GH_Structure<T> : IGH_Structure where T : IGH_Goo
+    /// <summary>Branches of items, each under its path, in the order they were made.</summary>
+    public abstract class GH_Tree<T> : IGH_Structure
     {
-        readonly List<GH_Path> m_paths = new List<GH_Path>();
-        readonly List<List<T>> m_branches = new List<List<T>>();
+        protected readonly List<GH_Path> m_paths = new List<GH_Path>();
+        protected readonly List<List<T>> m_branches = new List<List<T>>();
         public IList<GH_Path> Paths => m_paths;
-        public IList<List<T>> Branches => m_branches;
         public int DataCount => m_branches.Sum(b => b.Count);
-        public bool IsEmpty => DataCount == 0;
-        public IEnumerable<T> AllData(bool skipNulls) => m_branches.SelectMany(b => b).Where(x => !skipNulls || x != null);
         public IEnumerable<object> AllObjects(GH_Path path) => EnsurePath(path).Cast<object>();
         public List<T> EnsurePath(GH_Path path)
         {
@@ -53,37 +51,25 @@ namespace Grasshopper.Kernel.Data
             m_branches.Add(new List<T>());
             return m_branches[m_branches.Count - 1];
         }
+        public void Clear() { m_paths.Clear(); m_branches.Clear(); }
+    }
+
+    public class GH_Structure<T> : GH_Tree<T> where T : IGH_Goo
+    {
+        public IList<List<T>> Branches => m_branches;
         public List<T> get_DataList(int index) => m_branches[index];
-        public List<T> get_Branch(GH_Path path) { int i = m_paths.IndexOf(path); return i < 0 ? null : m_branches[i]; }
         public void Append(T data, GH_Path path) => EnsurePath(path).Add(data);
         public void AppendRange(IEnumerable<T> data, GH_Path path) => EnsurePath(path).AddRange(data);
-        public void Clear() { m_paths.Clear(); m_branches.Clear(); }
     }
 }
 
 namespace Grasshopper
 {
-    public class DataTree<T> : IGH_Structure
+    public class DataTree<T> : GH_Tree<T>
     {
-        readonly List<GH_Path> m_paths = new List<GH_Path>();
-        readonly List<List<T>> m_branches = new List<List<T>>();
-        public IList<GH_Path> Paths => m_paths;
-        public int BranchCount => m_branches.Count;
-        public int DataCount => m_branches.Sum(b => b.Count);
-        public List<T> Branch(int index) => m_branches[index];
-        public IEnumerable<object> AllObjects(GH_Path path) => EnsurePath(path).Cast<object>();
-        public List<T> EnsurePath(GH_Path path)
-        {
-            int i = m_paths.IndexOf(path);
-            if (i >= 0) return m_branches[i];
-            m_paths.Add(new GH_Path(path));
-            m_branches.Add(new List<T>());
-            return m_branches[m_branches.Count - 1];
-        }
         public void Add(T data) => Add(data, new GH_Path(0));
         public void Add(T data, GH_Path path) => EnsurePath(path).Add(data);
         public void AddRange(IEnumerable<T> data) => AddRange(data, new GH_Path(0));
         public void AddRange(IEnumerable<T> data, GH_Path path) => EnsurePath(path).AddRange(data);
-        public void Clear() { m_paths.Clear(); m_branches.Clear(); }
     }
 }

@@ -85,7 +85,6 @@ namespace Grasshopper.Kernel
         public IGH_Attributes Attributes { get; internal set; }
         public virtual GH_Exposure Exposure => GH_Exposure.primary;
         protected virtual Bitmap Icon => null;
-        public Bitmap Icon_24x24 => Icon;
         internal GH_Document Document;
         public virtual GH_Document OnPingDocument() => Document;
         public event SolutionExpiredEventHandler SolutionExpired;

@@ -15,8 +15,7 @@ namespace Rhino.Geometry
         public Point3d(Point3f p) : this(p.X, p.Y, p.Z) { }
         public Point3d(Vector3d v) : this(v.X, v.Y, v.Z) { }
         public static Point3d Origin => new Point3d(0, 0, 0);
-        public static Point3d Unset => new Point3d(-1.23432101234321e+308, -1.23432101234321e+308, -1.23432101234321e+308);
-        public bool IsValid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z) && X > -1e308;
+        public bool IsValid => !double.IsNaN(X + Y + Z);
         public double DistanceTo(Point3d other) => (this - other).Length;
         public void Transform(Transform xform) => this = xform * this;
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
@@ -61,7 +60,6 @@ namespace Rhino.Geometry
         public static Vector3d Zero => new Vector3d(0, 0, 0);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         public bool IsZero => X == 0 && Y == 0 && Z == 0;
-        public bool IsValid => !double.IsNaN(X + Y + Z);
         public bool Unitize()
         {
             double l = Length;
@@ -106,7 +104,6 @@ namespace Rhino.Geometry
         public double Min => Math.Min(T0, T1);
         public double Max => Math.Max(T0, T1);
         public double ParameterAt(double normalized) => T0 + normalized * (T1 - T0);
-        public double NormalizedParameterAt(double t) => (t - T0) / (T1 - T0);
     }
 
     [Serializable]
@@ -114,7 +111,6 @@ namespace Rhino.Geometry
     {
         public Point3d From, To;
         public Line(Point3d from, Point3d to) { From = from; To = to; }
-        public Line(double x0, double y0, double z0, double x1, double y1, double z1) : this(new Point3d(x0, y0, z0), new Point3d(x1, y1, z1)) { }
         public double FromX => From.X;
         public double FromY => From.Y;
         public double FromZ => From.Z;
@@ -150,8 +146,6 @@ namespace Rhino.Geometry
         }
         public Plane(Plane other) { this = other; }
         public static Plane WorldXY => new Plane { Origin = Point3d.Origin, XAxis = Vector3d.XAxis, YAxis = Vector3d.YAxis, ZAxis = Vector3d.ZAxis };
-        public static Plane WorldYZ => new Plane(Point3d.Origin, Vector3d.YAxis, Vector3d.ZAxis);
-        public static Plane WorldZX => new Plane(Point3d.Origin, Vector3d.ZAxis, Vector3d.XAxis);
         public Vector3d Normal => ZAxis;
         public bool IsValid => Math.Abs(ZAxis.Length - 1) < 1e-9 && Origin.IsValid;
         public Point3d PointAt(double u, double v) => Origin + XAxis * u + YAxis * v;
@@ -177,12 +171,6 @@ namespace Rhino.Geometry
         public double M00, M01, M02, M03, M10, M11, M12, M13, M20, M21, M22, M23, M30, M31, M32, M33;
         public static Transform Identity => new Transform { M00 = 1, M11 = 1, M22 = 1, M33 = 1 };
         public static Transform Translation(Vector3d v) { var t = Identity; t.M03 = v.X; t.M13 = v.Y; t.M23 = v.Z; return t; }
-        public static Transform Translation(double x, double y, double z) => Translation(new Vector3d(x, y, z));
-        public static Transform Scale(Point3d anchor, double factor)
-        {
-            var t = Identity; t.M00 = t.M11 = t.M22 = factor;
-            return Translation(new Vector3d(anchor)) * t * Translation(-new Vector3d(anchor));
-        }
         /// <summary>Rotation by an angle (radians, right hand rule) about an axis through a centre.</summary>
         public static Transform Rotation(double angle, Vector3d axis, Point3d center)
         {
@@ -270,9 +258,6 @@ namespace Rhino.Geometry
         public double Radius;
         public Circle(double radius) : this(Plane.WorldXY, radius) { }
         public Circle(Plane plane, double radius) { Plane = plane; Radius = radius; }
-        public Circle(Point3d center, double radius) { Plane = Plane.WorldXY; Plane.Origin = center; Radius = radius; }
-        public Point3d Center => Plane.Origin;
-        public double Circumference => 2 * Math.PI * Radius;
         public bool IsValid => Radius > 0 && Plane.IsValid;
         public Point3d PointAt(double t) => Plane.PointAt(Radius * Math.Cos(t), Radius * Math.Sin(t));
         public NurbsCurve ToNurbsCurve() => new NurbsCurve(new ArcCurve(this));
@@ -289,12 +274,8 @@ namespace Rhino.Geometry
         public double StartAngle => AngleDomain.T0;
         public double EndAngle => AngleDomain.T1;
         public double Angle => AngleDomain.Length;
-        public Point3d Center => Plane.Origin;
         public bool IsValid => Radius > 0 && Angle > 0;
         public bool IsCircle => Math.Abs(Math.Abs(Angle) - 2 * Math.PI) < 1e-9;
-        public Point3d StartPoint => PointAt(StartAngle);
-        public Point3d EndPoint => PointAt(EndAngle);
-        public Point3d MidPoint => PointAt((StartAngle + EndAngle) / 2);
         public Point3d PointAt(double t) => Plane.PointAt(Radius * Math.Cos(t), Radius * Math.Sin(t));
         /// <summary>Same points, the other way round: the plane flips about its X axis.</summary>
         public void Reverse()
@@ -319,9 +300,7 @@ namespace Rhino.Geometry
     {
         public abstract bool Transform(Transform xform);
         public bool Translate(Vector3d v) => Transform(Geometry.Transform.Translation(v));
-        public bool Translate(double x, double y, double z) => Translate(new Vector3d(x, y, z));
         public bool Rotate(double angle, Vector3d axis, Point3d center) => Transform(Geometry.Transform.Rotation(angle, axis, center));
-        public bool Scale(double factor) => Transform(Geometry.Transform.Scale(Point3d.Origin, factor));
         public virtual GeometryBase Duplicate() => (GeometryBase)MemberwiseClone();
     }
 
@@ -342,7 +321,6 @@ namespace Rhino.Geometry
         public Point3d PointAtStart => PointAt(Domain.T0);
         public Point3d PointAtEnd => PointAt(Domain.T1);
         public Vector3d TangentAtStart => TangentAt(Domain.T0);
-        public Vector3d TangentAtEnd => TangentAt(Domain.T1);
         public virtual Vector3d TangentAt(double t)
         {
             double h = Domain.Length * 1e-7;
@@ -508,8 +486,6 @@ namespace Rhino.Geometry
     {
         public PolylineCurve(IEnumerable<Point3d> points) { Points = new Polyline(points); }
         public Polyline Points { get; private set; }
-        public int PointCount => Points.Count;
-        public Point3d Point(int index) => Points[index];
         public override Interval Domain => new Interval(0, Points.Count - 1);
         public override Point3d PointAt(double t)
         {
@@ -588,8 +564,6 @@ namespace Rhino.Geometry
     public class PolyCurve : Curve
     {
         readonly List<Curve> m_segments = new List<Curve>();
-        public int SegmentCount => m_segments.Count;
-        public Curve SegmentCurve(int index) => m_segments[index];
         public Curve[] Explode() => m_segments.Select(s => s.DuplicateCurve()).ToArray();
         public bool Append(Curve curve) { if (curve == null) return false; m_segments.Add(curve.DuplicateCurve()); return true; }
         public bool Append(Line line) => Append(new LineCurve(line));
@@ -633,14 +607,12 @@ namespace Rhino.Geometry
         public MeshFace(int a, int b, int c) { A = a; B = b; C = c; D = c; }
         public MeshFace(int a, int b, int c, int d) { A = a; B = b; C = c; D = d; }
         public bool IsQuad => C != D;
-        public bool IsTriangle => C == D;
     }
 
     [Serializable]
     public class MeshVertexList : List<Point3f>
     {
         public int Add(double x, double y, double z) { Add(new Point3f((float)x, (float)y, (float)z)); return Count - 1; }
-        public int Add(Point3d p) => Add(p.X, p.Y, p.Z);
     }
 
     [Serializable]

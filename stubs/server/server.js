@@ -1,6 +1,7 @@
 // Stand-in for the Almemex server, which can't be had: a Socket.IO server on loopback that logs every event it
 // receives, one JSON line each, with the meshes of a mesh bundle decoded into vertex and face counts.
-// Usage: node server.js [port]   (or PORT=...; the default is 8080). It prints "listening <port>" once ready.
+// Usage: node server.js [port] [host]   (or PORT=... HOST=...; by default 8080 on 127.0.0.1).
+// It prints "listening <port>" once ready.
 const http = require('http');
 const server = http.createServer();
 const io = require('socket.io')(server);
@@ -21,6 +22,7 @@ function decodeMesh(base64) {
 
 io.on('connection', (socket) => {
   console.log(JSON.stringify({ event: 'connection' }));
+  socket.on('disconnect', (reason) => console.log(JSON.stringify({ event: 'disconnect', reason })));
   socket.use(([event, payload], next) => {
     const entry = { event, payload };
     try {
@@ -33,4 +35,4 @@ io.on('connection', (socket) => {
 });
 
 const port = Number(process.argv[2] || process.env.PORT || 8080);
-server.listen(port, '127.0.0.1', () => console.log('listening ' + server.address().port));
+server.listen(port, process.argv[3] || process.env.HOST || '127.0.0.1', () => console.log('listening ' + server.address().port));
