@@ -147,7 +147,6 @@ namespace Grasshopper.Kernel
     {
         GH_ParamAccess Access { get; set; }
         bool Optional { get; set; }
-        Type Type { get; }
         IList<IGH_Param> Sources { get; }
         IList<IGH_Param> Recipients { get; }
         int SourceCount { get; }
@@ -174,7 +173,6 @@ namespace Grasshopper.Kernel
             : base(name, nickname, description, category, subCategory) { Access = access; }
         public GH_ParamAccess Access { get; set; }
         public bool Optional { get; set; }
-        public Type Type => typeof(T);
         public IList<IGH_Param> Sources { get; } = new List<IGH_Param>();
         public IList<IGH_Param> Recipients { get; } = new List<IGH_Param>();
         public int SourceCount => Sources.Count;
