@@ -206,10 +206,17 @@ namespace Grasshopper.Kernel.Types
         public bool IsReferencedGeometry => ReferenceID != Guid.Empty;
         public override bool IsValid => m_value != null;
         public override string TypeDescription => TypeName + " geometry";
+        /// <summary>Keeps the reference of geometric goo, then takes the plain geometry that it holds.</summary>
         public override bool CastFrom(object source)
         {
             if (source is IGH_GeometricGoo g) ReferenceID = g.ReferenceID;
-            return base.CastFrom(source);
+            if (source is IGH_Goo goo) source = goo.ScriptVariable();
+            return CastFromGeometry(source);
+        }
+        protected virtual bool CastFromGeometry(object geometry)
+        {
+            if (geometry is T t) { m_value = t; return true; }
+            return false;
         }
         /// <summary>Writes the geometry, the way GH_IO stores it: a byte array of the common object.</summary>
         public override bool Write(GH_IWriter writer)
@@ -227,13 +234,10 @@ namespace Grasshopper.Kernel.Types
         public override bool IsValid => m_value.IsValid;
         public override string TypeName => "Point";
         public override IGH_Goo Duplicate() => new GH_Point(this);
-        public override bool CastFrom(object source)
+        protected override bool CastFromGeometry(object geometry)
         {
-            if (source is IGH_Goo goo && !(source is GH_Point)) { if (source is IGH_GeometricGoo g) ReferenceID = g.ReferenceID; source = goo.ScriptVariable(); }
-            if (source is Point3d p) { m_value = p; return true; }
-            if (source is GH_Point gp) { m_value = gp.Value; ReferenceID = gp.ReferenceID; return true; }
-            if (source is Rhino.Geometry.Point rp) { m_value = rp.Location; return true; }
-            return false;
+            if (geometry is Rhino.Geometry.Point rp) { m_value = rp.Location; return true; }
+            return base.CastFromGeometry(geometry);
         }
         public override bool Write(GH_IWriter writer)
         {
@@ -250,13 +254,10 @@ namespace Grasshopper.Kernel.Types
         public override bool IsValid => m_value.IsValid;
         public override string TypeName => "Line";
         public override IGH_Goo Duplicate() => new GH_Line(this);
-        public override bool CastFrom(object source)
+        protected override bool CastFromGeometry(object geometry)
         {
-            if (source is IGH_Goo goo && !(source is GH_Line)) source = goo.ScriptVariable();
-            if (source is GH_Line gl) { m_value = gl.Value; return true; }
-            if (source is Line l) { m_value = l; return true; }
-            if (source is Curve c && c.IsLinear()) { m_value = new Line(c.PointAtStart, c.PointAtEnd); return true; }
-            return false;
+            if (geometry is Curve c && c.IsLinear()) { m_value = new Line(c.PointAtStart, c.PointAtEnd); return true; }
+            return base.CastFromGeometry(geometry);
         }
         public override bool CastTo<Q>(out Q target)
         {
@@ -264,7 +265,6 @@ namespace Grasshopper.Kernel.Types
             if (typeof(Q) == typeof(GH_Curve)) { target = (Q)(object)new GH_Curve(new LineCurve(m_value)); return true; }
             return base.CastTo(out target);
         }
-        public override object ScriptVariable() => m_value;
     }
 
     public class GH_Curve : GH_GeometricGoo<Curve>
@@ -274,13 +274,10 @@ namespace Grasshopper.Kernel.Types
         public GH_Curve(GH_Curve other) : base(other.Value) { ReferenceID = other.ReferenceID; }
         public override string TypeName => "Curve";
         public override IGH_Goo Duplicate() => new GH_Curve(this);
-        public override bool CastFrom(object source)
+        protected override bool CastFromGeometry(object geometry)
         {
-            if (source is IGH_GeometricGoo g) ReferenceID = g.ReferenceID;
-            if (source is IGH_Goo goo && !(source is GH_Curve)) source = goo.ScriptVariable();
-            switch (source)
+            switch (geometry)
             {
-                case GH_Curve gc: m_value = gc.Value; return true;
                 case Curve c: m_value = c; return true;
                 case Line l: m_value = new LineCurve(l); return true;
                 case Polyline p: m_value = new PolylineCurve(p); return true;
