@@ -68,6 +68,15 @@ namespace Tests
             doc.RemoveObject(dashboard, false);
             Assert.True(window.IsDisposed);
             second.TrySetSliderValue(5);
+
+            // Restored by undo with the same wire: the new window follows the slider again.
+            doc.AddObject(dashboard, false);
+            dashboard.Params.Input[0].AddSource(second);
+            doc.NewSolution(false);
+            label = Instances.DocumentEditor.FormShepard.Forms.OfType<DashboardUI>().Last().Controls.OfType<Label>().Single();
+            Assert.Equal("5", label.Text);
+            second.TrySetSliderValue(6);
+            Assert.Equal("6", label.Text);
         }
 
         static (GH_Document, BruteForce_Old, Recorder, GH_ButtonObject) BruteForce(int sliders, IGH_Param buttonSource = null)
@@ -94,10 +103,12 @@ namespace Tests
         [Fact]
         public void BruteForceRunsEveryCombinationOnceAfterTheButton()
         {
-            // The sliders start at 0: the first solution saw 0,0; the button then steps through the rest.
+            // The first slider stands at 2 when the button is pressed: the run goes back to 0,0 and steps from there.
             var (doc, brute, recorder, button) = BruteForce(2);
+            ((GH_NumberSlider)brute.Params.Input[0].Sources[0]).TickValue = 2;
+            recorder.Seen.Clear();
             button.ButtonDown = true;
-            Assert.Equal(new[] { "0,0", "1,0", "2,0", "0,1", "1,1", "2,1" }, recorder.Seen);
+            Assert.Equal(new[] { "2,0", "0,0", "1,0", "2,0", "0,1", "1,1", "2,1" }, recorder.Seen);
             Assert.Empty(brute.RuntimeMessages(GH_RuntimeMessageLevel.Error));
         }
 
@@ -145,6 +156,7 @@ namespace Tests
 
                 legend.DynamicGenerateTable_stepped(1, 3, 9, 1, 3, new List<string>());
                 Assert.Equal(new[] { "9", "5", "1" }, Enumerable.Range(0, 3).Select(r => table.GetControlFromPosition(0, r).Text));
+                Assert.True(top.IsDisposed);
 
                 legend.DynamiclyGenerateLabel(1, 2, new List<string> { "A", "B" }, new List<string> { "1", "2" }, new List<Color> { Color.Green, Color.Gold });
                 var b = (TableLayoutPanel)table.GetControlFromPosition(0, 1);
@@ -152,8 +164,15 @@ namespace Tests
                 legend.SetTxtOptions_label(new Options_text { Color_label = Color.Navy, isItem = true });
                 Assert.Equal(Color.Navy, b.GetControlFromPosition(0, 0).ForeColor);
 
-                legend.SetStyleOptions(new Options_style { Color_background = Color.Yellow });
+                var bar = (PictureBox)legend.Controls.Find("pictureBox1", true).Single();
+                var blue = new Bitmap(bar.Width, bar.Height);
+                using (var g = Graphics.FromImage(blue)) g.Clear(Color.Blue);
+                legend.setimage(blue);
+                legend.SetStyleOptions(new Options_style { Color_background = Color.Yellow, Color_stroke = Color.Red });
                 Assert.Equal(Color.Yellow.ToArgb(), ((Bitmap)legend.BackgroundImage).GetPixel(1, 1).ToArgb());
+                // The stroke is drawn 10 pixels inside the colour bar, over it.
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)bar.Image).GetPixel(10, bar.Height / 2).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)bar.Image).GetPixel(bar.Width / 2, bar.Height / 2).ToArgb());
 
                 legend.Close();
                 Assert.False(legend.Visible);

@@ -102,6 +102,33 @@ namespace Tests
             var menu = new ToolStripDropDownMenu();
             c.AppendAdditionalMenuItems(menu);
             Assert.Equal(4, menu.Items.Count);
+
+            // Family and section picked in the menu, which does not solve; reopened, it keeps them, and the next solve takes them.
+            var family = (ComboBox)((ToolStripControlHost)menu.Items[1]).Control;
+            family.SelectedItem = "WTShape";
+            Assert.Equal(1, c.MenuCB.ShapeType);
+            family.SelectedItem = "MShape";
+            Assert.Equal(6, c.MenuCB.ShapeType);
+            ((ComboBox)((ToolStripControlHost)menu.Items[2]).Control).SelectedIndex = 1;
+            var name = SteelCatalog.myMShapes.Keys.ElementAt(1);
+            c.AppendAdditionalMenuItems(new ToolStripDropDownMenu());
+            Assert.Equal(name, c.MenuCB.SNameString);
+            c.ExpireSolution(true);
+            Assert.Equal(name, c.Params.Output[0].NickName);
+        }
+
+        [Fact]
+        public void MenuRefillsOnAUnitChangeAndResetsItsBoxes()
+        {
+            if (!SteelCatalog.SteelCatalogInitialized) new Init_SteelCatalog();
+            using (var menu = new CustomMenu(0, 191, 4))
+            {
+                ((ComboBox)menu.Controls["unitTypeCB"]).SelectedIndex = 1;
+                Assert.Equal(SteelCatalog.myWShapesMetric.Keys.ElementAt(191), menu.SNameString);
+                menu.Reset(1, 0, 4, 0);
+                Assert.Equal(4, menu.Controls.Count);
+                Assert.Equal(SteelCatalog.myMShapes.Keys.First(), menu.SNameString);
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using Grasshopper.Kernel;
 using Quobject.SocketIoClientDotNet.Client;
@@ -7,6 +8,9 @@ namespace Almemex
 {
     public class ConnectSocketComponent : GH_Component
     {
+        // The sockets of the last solution, closed when the component solves again.
+        private readonly List<Socket> sockets = new List<Socket>();
+
         public ConnectSocketComponent()
             : base("Connect", "Connect", "Establishes a Socket.IO connection", "Almemex", "Networking") { }
 
@@ -22,6 +26,12 @@ namespace Almemex
         {
             pManager.AddTextParameter("Status", "S", "Connection status", GH_ParamAccess.item);
             pManager.AddGenericParameter("Socket", "O", "SocketIO object", GH_ParamAccess.item);
+        }
+
+        protected override void BeforeSolveInstance()
+        {
+            foreach (var s in sockets) s.Close();
+            sockets.Clear();
         }
 
         protected override void SolveInstance(IGH_DataAccess DA)
@@ -46,6 +56,7 @@ namespace Almemex
                 // IO.Socket returns without waiting for the handshake, so "Connected" only means
                 // the socket object was created, not that the server answered.
                 var socket = IO.Socket(address);
+                sockets.Add(socket);
                 DA.SetData(0, "✅ Connected");
                 DA.SetData(1, socket);
             }

@@ -20,7 +20,8 @@ namespace Almemex
                 if (stream == null)
                     throw new Exception("❌ Could not load embedded resource: " + fullName);
 
-                return new Bitmap(stream);
+                // Copied, since a Bitmap needs its source stream for as long as it lives.
+                return new Bitmap(new Bitmap(stream));
             }
         }
     }

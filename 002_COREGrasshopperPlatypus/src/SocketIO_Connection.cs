@@ -74,12 +74,12 @@ namespace CORE.Grasshopper.Platypus
                         GhToGhGeoDict[ghXML.GH_clientID] = ghXML;
                     }
 
-                    PullGhToGh();
+                    PullGhToGh?.Invoke();
 
                 }
                 catch (Exception e)
                 {
-
+                    this.socketError = "Socket Error: " + e.Message;
                 }
             }
               );
@@ -110,9 +110,9 @@ namespace CORE.Grasshopper.Platypus
                 }
                 catch (Exception e)
                 {
-
+                    this.socketError = "Socket Error: " + e.Message;
                 }
-                PullGhToGh();
+                PullGhToGh?.Invoke();
 
 
             });
@@ -120,7 +120,7 @@ namespace CORE.Grasshopper.Platypus
             socket.On("UpdateGhSlider", (data) =>
             {
                 FrontEndSliderUpdate up = data.Json.GetFirstArgAs<FrontEndSliderUpdate>();
-                UpdateSlider(up);
+                UpdateSlider?.Invoke(up);
             });
 
             socket.Connect();

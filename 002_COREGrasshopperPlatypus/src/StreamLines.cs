@@ -166,6 +166,9 @@ namespace CORE.Grasshopper.Platypus
             {
                 //quietly do nothing
             }
+            // A pending one-shot timer would expire a component that is no longer in a document.
+            lastEmitTimer.Elapsed -= lastEmitTimer_Elapsed;
+            lastEmitTimer.Enabled = false;
 
             base.RemovedFromDocument(document);
         }

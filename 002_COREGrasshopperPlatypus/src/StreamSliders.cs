@@ -311,7 +311,7 @@ namespace CORE.Grasshopper.Platypus
                     }
                 }
 
-                double.TryParse(ds, out step);
+                double.TryParse(ds, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out step);
 
                 return step;
             }

@@ -229,7 +229,8 @@ namespace CORE.Grasshopper
 
 
                     //find the tick count of each slider and get to the total combination; wich is also the total number of the runs
-                    int count = 1;
+                    // Counted in a double, so many sliders with many ticks cannot overflow past the limit check.
+                    double count = 1;
                     foreach(GH_NumberSlider myslider in In_SliderList)
                     {
                         // A slider with TickCount n has n + 1 positions, 0 to n. Example:
@@ -238,7 +239,7 @@ namespace CORE.Grasshopper
                         count = c * count;
                                        
                     }
-                    currentComboCount = count;
+                    currentComboCount = (int)count;
 
                     // Over the limit, the handler is never attached, so nothing runs. A total
                     // equal to the limit is allowed.
@@ -288,11 +289,12 @@ namespace CORE.Grasshopper
             _run = false;
             _running = true;
 
-            // Every run starts from tick 0 on all sliders.
+            // Every run starts from tick 0 on all sliders, and that combination is solved first.
             foreach (GH_NumberSlider slider in In_SliderList)
             {
                 slider.TickValue = 0;
             }
+            e.Document.NewSolution(false);
             
             int index;
 

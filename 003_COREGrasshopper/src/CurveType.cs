@@ -48,14 +48,14 @@ namespace CORE.Grasshopper
             if (!DA.GetData(0, ref crvIn)) return;
 
             // Order matters: the first matching test wins, so a curve passing several tests gets
-            // the earlier name.
-            if (crvIn.IsArc() == true)
-            {
-                crvType = "Arc";
-            }
-            else if (crvIn.IsCircle() == true)
+            // the earlier name. A circle also passes the arc test, so it is tested first.
+            if (crvIn.IsCircle() == true)
             {
                 crvType = "Circle";
+            }
+            else if (crvIn.IsArc() == true)
+            {
+                crvType = "Arc";
             }
             else if (crvIn.IsEllipse() == true)
             {

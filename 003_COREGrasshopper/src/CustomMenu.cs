@@ -64,8 +64,7 @@ namespace CORE.Grasshopper
         }
 
         /// <summary>
-        /// Builds a fresh set of combo boxes from the given indices and adds them to Controls
-        /// again.
+        /// Disposes the combo boxes and builds a fresh set from the given indices in their place.
         /// </summary>
         public void Reset(int shapeTypeIndex, int sectionNameIndex, int justificationIndex, int unitTypeIndex)
         {
@@ -73,6 +72,11 @@ namespace CORE.Grasshopper
             this.ShapeTypeIndex = shapeTypeIndex;
             this.SNameIndex = sectionNameIndex;
             this.JustificationIndex = justificationIndex;
+
+            unitTypeCB.Dispose();
+            shapeTypeCB.Dispose();
+            sNameCB.Dispose();
+            justificationCB.Dispose();
 
             InitializeUnitTypeCB();
             InitializeShapeTypeCB();
@@ -165,7 +169,7 @@ namespace CORE.Grasshopper
                     return 9;
                 case "MShape":
                     InitializeMShape(resetIndexes);
-                    return 1;
+                    return 6;
                 case "HPShape":
                     InitializeHPShape(resetIndexes);
                     return 11;
@@ -684,10 +688,12 @@ namespace CORE.Grasshopper
         }
 
         /// <summary>
-        /// Clearing the items on a refill also fires this handler; SelectedItem can then be null.
+        /// Clearing the items on a refill also fires this handler; with no selection it leaves the
+        /// stored name and index to the refill.
         /// </summary>
         private void sNameCB_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (sNameCB.SelectedItem == null) return;
             this.SNameString = sNameCB.SelectedItem.ToString();
             this.SNameIndex = sNameCB.SelectedIndex;
         }

@@ -65,10 +65,12 @@ namespace CORE.Grasshopper
         public override void RemovedFromDocument(GH_Document document)
         {
             // Unsubscribe before the component leaves the document. Otherwise the slider keeps a
-            // reference to this component and keeps calling into it.
+            // reference to this component and keeps calling into it. The stored source is
+            // cleared, so a restored component subscribes again.
             if (_slider_param != null)
             {
                 _slider_param.SolutionExpired -= _slider_param_SolutionExpired;
+                _slider_param = null;
             }
 
             if (m_dashboard != null)

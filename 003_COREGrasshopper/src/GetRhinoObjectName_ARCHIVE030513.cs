@@ -51,6 +51,11 @@ namespace CORE.Grasshopper
 
                 // Check geometry object for info
                 Rhino.DocObjects.ObjRef obj = new Rhino.DocObjects.ObjRef(id);
+                if (obj.Object() == null)
+                {
+                    AddRuntimeMessage(global::Grasshopper.Kernel.GH_RuntimeMessageLevel.Warning, "Referenced geometry was not found in the document.");
+                    return;
+                }
 
                 // Pull the name
                 string name = obj.Object().Attributes.Name;

@@ -59,14 +59,15 @@ namespace CORE.Grasshopper
                 GH_Line[] multiList = new GH_Line[inputLines.Branches[p].Count];
                 // Empty branches are skipped and produce no output branch.
                 if (multiList.Length == 0) { continue; }
+                // A null item gets a null slot, so it is dropped like a duplicate.
                 for (int s = 0; s < multiList.Length; s++)
                 {
-                    multiList[s] = new GH_Line();
+                    multiList[s] = inputLines.Branches[p][s] == null ? null : new GH_Line(inputLines.Branches[p][s]);
                 }
 
                 // The first line is always kept; later slots are filled only if not yet marked as
                 // duplicates.
-                multiList[0] = new GH_Line(inputLines.Branches[p][0]);
+                if (multiList[0] != null) multiList[0] = new GH_Line(inputLines.Branches[p][0]);
                 for (int i = 0; i < inputLines.Branches[p].Count; i++)
                 {
                     // A slot already nulled is a duplicate of an earlier line, so it is not used
@@ -77,7 +78,8 @@ namespace CORE.Grasshopper
                         {
                             // Tolerance 0.0 means only exactly coincident endpoints count as
                             // equal.
-                            if (linesEqual(inputLines.Branches[p][i].Value, inputLines.Branches[p][j].Value,
+                            if (inputLines.Branches[p][j] == null ||
+                                linesEqual(inputLines.Branches[p][i].Value, inputLines.Branches[p][j].Value,
                                             0.0))
                             {
                                 // A null marks line j as a duplicate; once null it is never

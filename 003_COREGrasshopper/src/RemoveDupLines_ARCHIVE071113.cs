@@ -118,11 +118,11 @@ namespace CORE.Grasshopper
                     }
                 }
 
-                // Create an empty list for the output
+                // The output starts as the active curves; duplicates are nulled below
                 Rhino.Geometry.Curve[] noDups = new Rhino.Geometry.Curve[activeLineTree.Count];
                 for (int i = 0; i < noDups.Length; i++)
                 {
-                    noDups[i] = new LineCurve(new Line());
+                    noDups[i] = activeLineTree[i];
                 }
 
                 noDups[0] = activeLineTree[0];
@@ -148,8 +148,8 @@ namespace CORE.Grasshopper
                                 }
                                 else
                                 {
-                                    // A mismatch writes the real curve over the placeholder; a
-                                    // later reference line can still null it out.
+                                    // A mismatch keeps the real curve; a later reference line can
+                                    // still null it out.
                                     noDups[j] = activeLineTree[j];
                                 }
                             }

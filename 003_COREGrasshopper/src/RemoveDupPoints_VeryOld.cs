@@ -67,8 +67,9 @@ namespace CORE.Grasshopper
                 // add the points to the list
                 foreach (GH_Point p in pointTree.Branches[i])
                 {
-                    // Each GH_Point is unwrapped so RhinoCommon receives plain Point3d values.
-                    pointlist.Add((Point3d)p.Value);
+                    // Each GH_Point is unwrapped so RhinoCommon receives plain Point3d values; a null item
+                    // is passed over.
+                    if (p != null) pointlist.Add((Point3d)p.Value);
                 }
 
                 // Only points in the same branch are compared, so duplicates in other branches are

@@ -79,8 +79,8 @@ namespace CORE.Grasshopper
             //Append an extra separator.
             Menu_AppendSeparator(menu);
 
-            //We recreate the CustomMenu here if the component is reloaded with a new shape
-            MenuCB = new CustomMenu(ShapeTypeIndex, SectionNameIndex, JustificationIndex, 0);
+            //We recreate the CustomMenu here, keeping the choices made in the one before
+            MenuCB = new CustomMenu(MenuCB.ShapeTypeIndex, MenuCB.SNameIndex, MenuCB.JustificationIndex, 0);
 
 
             //Append the menus to our sweeper component.

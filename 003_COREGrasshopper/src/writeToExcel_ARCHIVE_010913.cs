@@ -281,6 +281,9 @@ namespace CORE.Grasshopper
                 catch(Exception e)
                 {
                     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Something went wrong while writing data to excel.  Runtime Error: " + e.ToString());
+                    messages.Add("Something went wrong while writing data to excel.  Runtime Error: " + e.ToString());
+                    DA.SetDataList(0, messages); excel.release();
+                    return;
                 }
             }
 
@@ -326,11 +329,15 @@ namespace CORE.Grasshopper
                 catch (Exception e)
                 {
                     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Something went wrong while writing data to excel.  Runtime Error: " + e.ToString());
+                    messages.Add("Something went wrong while writing data to excel.  Runtime Error: " + e.ToString());
+                    DA.SetDataList(0, messages); excel.release();
+                    return;
                 }
             }
 
-            // Added even when cell or range writes raised warnings.
+            // Added even when a cell value raised a warning; a failed range write has returned above.
             messages.Add("Data successfully written to excel!");
+            excel.release();
         }
         else
         {

@@ -130,7 +130,7 @@ namespace CORE.Grasshopper.DashboardUIs
             }
             numbers.Add(Math.Round(minval, 2));
 
-            this.tableLayoutPanel2.Controls.Clear();
+            while (this.tableLayoutPanel2.Controls.Count > 0) this.tableLayoutPanel2.Controls[0].Dispose();
             this.tableLayoutPanel2.ColumnStyles.Clear();
             this.tableLayoutPanel2.RowStyles.Clear();
 
@@ -252,7 +252,7 @@ namespace CORE.Grasshopper.DashboardUIs
 
 
 
-            this.tableLayoutPanel2.Controls.Clear();
+            while (this.tableLayoutPanel2.Controls.Count > 0) this.tableLayoutPanel2.Controls[0].Dispose();
             this.tableLayoutPanel2.ColumnStyles.Clear();
             this.tableLayoutPanel2.RowStyles.Clear();
 
@@ -304,7 +304,7 @@ namespace CORE.Grasshopper.DashboardUIs
                 return;
             }
 
-            this.tableLayoutPanel2.Controls.Clear();
+            while (this.tableLayoutPanel2.Controls.Count > 0) this.tableLayoutPanel2.Controls[0].Dispose();
             this.tableLayoutPanel2.ColumnStyles.Clear();
             this.tableLayoutPanel2.RowStyles.Clear();
 
@@ -504,7 +504,10 @@ namespace CORE.Grasshopper.DashboardUIs
             Brush brush = new SolidBrush(styleOptions.Color_background);
             g1.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.GammaCorrected;
             g1.FillRectangle(brush, rec);
+            g1.Dispose();
+            brush.Dispose();
 
+            this.BackgroundImage?.Dispose();
             this.BackgroundImage = bg;
             Image bg1 = bg;
 
@@ -520,10 +523,13 @@ namespace CORE.Grasshopper.DashboardUIs
             Rectangle b = pictureBox1.ClientRectangle;
             Bitmap bb = new Bitmap(pictureBox1.Width, pictureBox1.Height);
             Graphics g2 = Graphics.FromImage(bb);
+            if (pictureBox1.Image != null) g2.DrawImage(pictureBox1.Image, pictureBox1.ClientRectangle);
 
-            // Draws the stroke 10 pixels inside the colour bar's edges.
+            // Draws the stroke 10 pixels inside the colour bar's edges, over the bar.
             b.Inflate(-10, -10);
             ControlPaint.DrawBorder(g2, b, styleOptions.Color_stroke, ButtonBorderStyle.Solid);
+            g2.Dispose();
+            pictureBox1.Image = bb;
         }
 
         /// <summary>
