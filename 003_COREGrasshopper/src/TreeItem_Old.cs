@@ -43,8 +43,8 @@ namespace CORE.Grasshopper
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             GH_Structure<IGH_Goo> myTree = new GH_Structure<IGH_Goo>();
-            int index1 = 0;
-            int index2 = 0;
+            int branchIndex = 0;
+            int itemIndex = 0;
 
             // If any of the three inputs fails to read, the solve ends with no output and no
             // message.
@@ -53,12 +53,12 @@ namespace CORE.Grasshopper
                 return;
             }
 
-            if (!DA.GetData(1, ref index1))
+            if (!DA.GetData(1, ref branchIndex))
             {
                 return;
             }
 
-            if (!DA.GetData(2, ref index2))
+            if (!DA.GetData(2, ref itemIndex))
             {
                 return;
             }
@@ -66,25 +66,25 @@ namespace CORE.Grasshopper
 
             // A negative index is an error. An index past the end only raises a warning. In both
             // cases the output stays empty.
-            if (index1 < 0 || index2 < 0)
+            if (branchIndex < 0 || itemIndex < 0)
             {
                 this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "index for i and j must be non-negative");
             }
             else
             {
-                if (index1 >= myTree.Branches.Count)
+                if (branchIndex >= myTree.Branches.Count)
                 {
                     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "index for i must be smaller than total number of branches in tree");
                 }
-                else if (index2 >= myTree.Branches[index1].Count)
+                else if (itemIndex >= myTree.Branches[branchIndex].Count)
                 {
                     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "index for j must be smaller than total number of items in specific branch in tree");
                 }
                 else
                 {
-                    // get_DataList(index1) gives the same branch as Branches[index1], so the
+                    // get_DataList(branchIndex) gives the same branch as Branches[branchIndex], so the
                     // bounds checked above apply to it.
-                    IGH_Goo output = myTree.get_DataList(index1)[index2];
+                    IGH_Goo output = myTree.get_DataList(branchIndex)[itemIndex];
                     DA.SetData(0, output);
                 }
             }
