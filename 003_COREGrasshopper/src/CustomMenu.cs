@@ -130,8 +130,7 @@ namespace CORE.Grasshopper
 
             // Fills the section list from the current family and unit; SNameIndex must be valid
             // for that list.
-            int dummy = DetermineShapeType(shapeTypeCB.SelectedItem.ToString());
-            this.ShapeType = dummy;
+            this.ShapeType = DetermineShapeType(shapeTypeCB.SelectedItem.ToString());
             this.Controls.Add(sNameCB);
             sNameCB.SelectedIndexChanged += new EventHandler(sNameCB_SelectedIndexChanged);
         }
@@ -228,14 +227,13 @@ namespace CORE.Grasshopper
                 sNameCB.Items.Add(w.NAME);
             }
 
-            // On reset, justification goes to index 4 ("Centroid") and the stored index is kept in
-            // step.
+            // On reset, justification goes to "Centroid" and the stored index is kept in step.
             if (resetIndex)
             {
                 // The W family starts on entry 191 rather than 0, so its catalog must hold at
                 // least 192 entries.
                 sNameCB.SelectedIndex = 191;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -270,7 +268,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -302,7 +300,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -334,7 +332,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -366,7 +364,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -398,7 +396,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -430,7 +428,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -462,7 +460,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -494,7 +492,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -526,7 +524,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -558,7 +556,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -590,7 +588,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -622,7 +620,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else
@@ -654,7 +652,7 @@ namespace CORE.Grasshopper
             if (resetIndex)
             {
                 sNameCB.SelectedIndex = 0;
-                justificationCB.SelectedIndex = 4;
+                justificationCB.SelectedIndex = (int)ShapeSweeper.eJustification.Centroid;
                 this.JustificationIndex = justificationCB.SelectedIndex;
             }
             else

@@ -54,7 +54,7 @@ namespace CORE.Grasshopper
             if(!SteelCatalog.SteelCatalogInitialized)
             {
                 // The instance is discarded; constructing it fills the shared catalogue.
-                Init_SteelCatalog InitSteelCatalog = new Init_SteelCatalog();
+                new Init_SteelCatalog();
             }
 
             // Default menu section when nothing is restored; an index into the catalogue list, not
@@ -200,7 +200,7 @@ namespace CORE.Grasshopper
             int shapeType = this.MenuCB.ShapeType;
             bool nameChange = false;
             List<Brep[]> breps = new List<Brep[]>();
-            bool defaultPlane = false;
+            bool isLLShape = false;
 
 
             List<Curve> profiles = new List<Curve>();
@@ -241,13 +241,13 @@ namespace CORE.Grasshopper
       
             //Perform sweep.
             Curve firstSegment = null;
-            // The sweeper fills profiles, defaultPlane, basePlaneOut and sExploded through the ref
+            // The sweeper fills profiles, isLLShape, basePlaneOut and sExploded through the ref
             // arguments.
-            breps = sweeper.GenerateBrep(rail, shapeType, sName, firstSegment, justIndex, rotation, transformPlane, null, ref profiles, ref defaultPlane, ref basePlaneOut, ref sExploded);
+            breps = sweeper.GenerateBrep(rail, shapeType, sName, firstSegment, justIndex, rotation, transformPlane, null, ref profiles, ref isLLShape, ref basePlaneOut, ref sExploded);
 
-            // Without the default-plane flag, all pieces are joined into one capped brep; with it,
-            // each brep is capped and output separately.
-            if(!defaultPlane)
+            // A single section's pieces are joined into one capped brep; the two angles of a double
+            // angle are each capped and output separately.
+            if(!isLLShape)
             {
                 bool firstBreps = true;
                 Brep concatenatedBreps = null;
