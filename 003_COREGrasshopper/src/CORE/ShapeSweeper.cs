@@ -588,17 +588,16 @@ namespace CORE
                     var dHalf = Math.Round(d / 2, places);
 
                     var originCorner = new Rhino.Geometry.Point3d(0, 0, 0);
-                    var tempInt = TF;
-                    var pt2 = new Rhino.Geometry.Point3d(tempInt, TF, 0);
+                    var pt2 = new Rhino.Geometry.Point3d(TF, TF, 0);
                     var pt3 = new Rhino.Geometry.Point3d(BFHalf - TWHalf, kdes, 0);
                     var pt4 = new Rhino.Geometry.Point3d(BFHalf - TWHalf, d - kdes, 0);
-                    var pt5 = new Rhino.Geometry.Point3d(tempInt, d - TF, 0);
+                    var pt5 = new Rhino.Geometry.Point3d(TF, d - TF, 0);
                     var pt6 = new Rhino.Geometry.Point3d(0, d, 0);
                     var pt8 = new Rhino.Geometry.Point3d(BF, d, 0);
-                    var pt9 = new Rhino.Geometry.Point3d(BF - tempInt, d - TF, 0);
+                    var pt9 = new Rhino.Geometry.Point3d(BF - TF, d - TF, 0);
                     var pt10 = new Rhino.Geometry.Point3d(BFHalf + TWHalf, d - kdes, 0);
                     var pt11 = new Rhino.Geometry.Point3d(BFHalf + TWHalf, kdes, 0);
-                    var pt14 = new Rhino.Geometry.Point3d(BF - tempInt, TF, 0);
+                    var pt14 = new Rhino.Geometry.Point3d(BF - TF, TF, 0);
                     var pt15 = new Rhino.Geometry.Point3d(BF, 0, 0);
                     var pt16 = new Rhino.Geometry.Point3d(pt6);
                     var pt17 = new Rhino.Geometry.Point3d(BFHalf, d, 0);
@@ -1149,14 +1148,14 @@ namespace CORE
             /// and inner walls with radius-T fillets at the corners. It is mirrored about the
             /// horizontal line at mid-height. Both halves go into the output.
             /// </summary>
-            private bool DrawHSSTube(CORE.Grasshopper.Toolbox.SteelShape hssPipe, int shapeJustification, ref List<Rhino.Geometry.Curve> curves, bool isMetric)
+            private bool DrawHSSTube(CORE.Grasshopper.Toolbox.SteelShape hssTube, int shapeJustification, ref List<Rhino.Geometry.Curve> curves, bool isMetric)
             {
                 try
                 {
                     var places = 6;
-                    var D = Math.Round(hssPipe.HT, places);
-                    var B = Math.Round(hssPipe.B, places);
-                    var T = Math.Round(hssPipe.TDES, places);
+                    var D = Math.Round(hssTube.HT, places);
+                    var B = Math.Round(hssTube.B, places);
+                    var T = Math.Round(hssTube.TDES, places);
 
                     var conv = GetConversionFactor(isMetric);
                     D = Math.Round(D * conv, places);
@@ -1217,18 +1216,18 @@ namespace CORE
 
                     var filletTwo = Rhino.Geometry.Curve.CreateFillet(lineTwo, lineOne, T, 1 - yVert, xHorz);
                     Rhino.Geometry.Plane planeTwo;
-                    var tempInt3 = 0.0;
-                    var tempInt4 = 0.0;
-                    Rhino.Geometry.Curve.GetFilletPoints(lineTwo, lineOne, T, 1 - yVert, xHorz, out tempInt3, out tempInt4, out planeTwo);
-                    var splitLineTwo = lineTwo.Split(tempInt3);
+                    var parameterThree = 0.0;
+                    var parameterFour = 0.0;
+                    Rhino.Geometry.Curve.GetFilletPoints(lineTwo, lineOne, T, 1 - yVert, xHorz, out parameterThree, out parameterFour, out planeTwo);
+                    var splitLineTwo = lineTwo.Split(parameterThree);
 
-                    var intList = new List<double>();
-                    intList.Add(parameterTwo);
-                    intList.Add(tempInt4);
+                    var outerSplitParameters = new List<double>();
+                    outerSplitParameters.Add(parameterTwo);
+                    outerSplitParameters.Add(parameterFour);
 
                     // The bottom line is split at both tangent points. Index 1 is the middle span
                     // between the two fillets.
-                    var splitLine2 = lineOne.Split(intList);
+                    var splitLine2 = lineOne.Split(outerSplitParameters);
                     polyCurve.Append(splitLineThree[0]);
                     polyCurve.Append(filletOne);
                     polyCurve.Append(splitLine2[1]);
@@ -1284,25 +1283,25 @@ namespace CORE
                     // The inner corners use the same radius T as the outer corners.
                     var filletThree = Rhino.Geometry.Curve.CreateFillet(lineSeven, lineSix, T, 1 - yVert, 1 - xHorz);
                     Rhino.Geometry.Plane planeThree;
-                    var tempInt7 = 0.0;
-                    var tempInt8 = 0.0;
-                    Rhino.Geometry.Curve.GetFilletPoints(lineSeven, lineSix, T, 1 - yVert, 1 - xHorz, out tempInt7, out tempInt8, out planeThree);
+                    var parameterFive = 0.0;
+                    var parameterSix = 0.0;
+                    Rhino.Geometry.Curve.GetFilletPoints(lineSeven, lineSix, T, 1 - yVert, 1 - xHorz, out parameterFive, out parameterSix, out planeThree);
 
 
                     var filletFour = Rhino.Geometry.Curve.CreateFillet(lineFive, lineSix, T, 1 - yVert, xHorz);
                     Rhino.Geometry.Plane planeFour;
-                    var tempInt9 = 0.0;
-                    var tempInt10 = 0.0;
-                    Rhino.Geometry.Curve.GetFilletPoints(lineFive, lineSix, T, 1 - yVert, xHorz, out tempInt9, out tempInt10, out planeFour);
+                    var parameterSeven = 0.0;
+                    var parameterEight = 0.0;
+                    Rhino.Geometry.Curve.GetFilletPoints(lineFive, lineSix, T, 1 - yVert, xHorz, out parameterSeven, out parameterEight, out planeFour);
 
-                    var splitLineSeven = lineSeven.Split(tempInt7);
-                    var splitLineFive = lineFive.Split(tempInt9);
+                    var splitLineSeven = lineSeven.Split(parameterFive);
+                    var splitLineFive = lineFive.Split(parameterSeven);
 
-                    var intList2 = new List<double>();
-                    intList2.Add(tempInt8);
-                    intList2.Add(tempInt10);
+                    var innerSplitParameters = new List<double>();
+                    innerSplitParameters.Add(parameterSix);
+                    innerSplitParameters.Add(parameterEight);
 
-                    var splitLineSix = lineSix.Split(intList2);
+                    var splitLineSix = lineSix.Split(innerSplitParameters);
 
                     polyCurve.Append(splitLineFive[0]);
                     polyCurve.Append(filletFour);
@@ -1541,11 +1540,11 @@ namespace CORE
                     var polyCurveDown = new Rhino.Geometry.PolyCurve();
 
 
-                    var line1 = new Rhino.Geometry.Point3d(ITemp[0].X, ITemp[0].Y, ITemp[0].Z);
-                    var line2 = new Rhino.Geometry.Point3d(OTemp[0].X, OTemp[0].Y, OTemp[0].Z);
+                    var innerPointOne = new Rhino.Geometry.Point3d(ITemp[0].X, ITemp[0].Y, ITemp[0].Z);
+                    var outerPointOne = new Rhino.Geometry.Point3d(OTemp[0].X, OTemp[0].Y, OTemp[0].Z);
                     var polyTemp = new List<Rhino.Geometry.Point3d>();
-                    polyTemp.Add(line1);
-                    polyTemp.Add(line2);
+                    polyTemp.Add(innerPointOne);
+                    polyTemp.Add(outerPointOne);
 
                     // The same two-point list feeds both halves, so the radial line at the first
                     // split point is shared by the upper and lower loops.
@@ -1569,11 +1568,11 @@ namespace CORE
                     splitOCurve[1].Translate(move);
                     polyCurveDown.Append(splitOCurve[1]);
 
-                    var line3 = new Rhino.Geometry.Point3d(ITemp[1].X, ITemp[1].Y, ITemp[1].Z);
-                    var line4 = new Rhino.Geometry.Point3d(OTemp[1].X, OTemp[1].Y, OTemp[1].Z);
+                    var innerPointTwo = new Rhino.Geometry.Point3d(ITemp[1].X, ITemp[1].Y, ITemp[1].Z);
+                    var outerPointTwo = new Rhino.Geometry.Point3d(OTemp[1].X, OTemp[1].Y, OTemp[1].Z);
                     var polyTemp2 = new List<Rhino.Geometry.Point3d>();
-                    polyTemp2.Add(line4);
-                    polyTemp2.Add(line3);
+                    polyTemp2.Add(outerPointTwo);
+                    polyTemp2.Add(innerPointTwo);
 
                     var lineUp2 = new Rhino.Geometry.PolylineCurve(polyTemp2);
                     var lineDown2 = new Rhino.Geometry.PolylineCurve(polyTemp2);
@@ -1654,15 +1653,15 @@ namespace CORE
                                 {
                                     var num = splitName[i].Substring(0, 1);
                                     var den = splitName[i].Substring(2, 1);
-                                    var num1 = Convert.ToDouble(num);
-                                    var den1 = Convert.ToDouble(den);
-                                    backToBack = num1 / den1;
+                                    var numerator = Convert.ToDouble(num);
+                                    var denominator = Convert.ToDouble(den);
+                                    backToBack = numerator / denominator;
                                 }
                                 else
                                 {
-                                    var bbb = splitName[i].Replace("LLBB", "");
-                                    bbb = bbb.Replace("SLBB", "");
-                                    backToBack = Convert.ToDouble(bbb);
+                                    var backToBackText = splitName[i].Replace("LLBB", "");
+                                    backToBackText = backToBackText.Replace("SLBB", "");
+                                    backToBack = Convert.ToDouble(backToBackText);
                                 }
                             }
                         }
@@ -1732,16 +1731,16 @@ namespace CORE
                     var pt5 = new Rhino.Geometry.Point3d(T + backToBackHalf, -K, 0);
                     var pt6 = new Rhino.Geometry.Point3d(T + backToBackHalf, -(D - (K - T)), 0);
                     var pt7 = new Rhino.Geometry.Point3d(0 + backToBackHalf, -D, 0);
-                    var pt8 = new Rhino.Geometry.Point3d[8];
-                    pt8[0] = (pt1);
-                    pt8[1] = (pt2);
-                    pt8[2] = (pt3);
-                    pt8[3] = (pt4);
-                    pt8[4] = (pt5);
-                    pt8[5] = (pt6);
-                    pt8[6] = (pt7);
-                    pt8[7] = (pt1);
-                    var polyFront = new Rhino.Geometry.PolylineCurve(pt8);
+                    var frontPoints = new Rhino.Geometry.Point3d[8];
+                    frontPoints[0] = (pt1);
+                    frontPoints[1] = (pt2);
+                    frontPoints[2] = (pt3);
+                    frontPoints[3] = (pt4);
+                    frontPoints[4] = (pt5);
+                    frontPoints[5] = (pt6);
+                    frontPoints[6] = (pt7);
+                    frontPoints[7] = (pt1);
+                    var polyFront = new Rhino.Geometry.PolylineCurve(frontPoints);
 
                     var pt9 = new Rhino.Geometry.Point3d(0 - backToBackHalf, 0, 0);
                     var pt10 = new Rhino.Geometry.Point3d(-B - backToBackHalf, 0, 0);
@@ -1750,16 +1749,16 @@ namespace CORE
                     var pt13 = new Rhino.Geometry.Point3d(-T - backToBackHalf, -K, 0);
                     var pt14 = new Rhino.Geometry.Point3d(-T - backToBackHalf, -(D - (K - T)), 0);
                     var pt15 = new Rhino.Geometry.Point3d(0 - backToBackHalf, -D, 0);
-                    var pt16 = new Rhino.Geometry.Point3d[8];
-                    pt16[0] = (pt9);
-                    pt16[1] = (pt10);
-                    pt16[2] = (pt11);
-                    pt16[3] = (pt12);
-                    pt16[4] = (pt13);
-                    pt16[5] = (pt14);
-                    pt16[6] = (pt15);
-                    pt16[7] = (pt9);
-                    var polyBack = new Rhino.Geometry.PolylineCurve(pt16);
+                    var backPoints = new Rhino.Geometry.Point3d[8];
+                    backPoints[0] = (pt9);
+                    backPoints[1] = (pt10);
+                    backPoints[2] = (pt11);
+                    backPoints[3] = (pt12);
+                    backPoints[4] = (pt13);
+                    backPoints[5] = (pt14);
+                    backPoints[6] = (pt15);
+                    backPoints[7] = (pt9);
+                    var polyBack = new Rhino.Geometry.PolylineCurve(backPoints);
 
                     // The anchor grid spans the outer extents of both angles, with the centre
                     // column at x = 0 and the middle row at the centroid depth Y.
@@ -1845,101 +1844,101 @@ namespace CORE
             //Find what shape it is
             private bool FindShape(string sectionName, out int ShapeType)
             {
-                bool shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myWShapes.ContainsKey(sectionName);
-                bool shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myWShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                bool found = CORE.Grasshopper.Toolbox.SteelCatalog.myWShapes.ContainsKey(sectionName);
+                bool foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myWShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 0;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myWTShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myWTShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myWTShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myWTShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 1;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.mySTShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.mySTShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.mySTShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.mySTShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 2;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.mySShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.mySShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.mySShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.mySShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 3;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myPipes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myPipesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myPipes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myPipesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 4;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myMTShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myMTShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myMTShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myMTShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 5;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myMShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myMShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myMShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myMShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 6;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myMCChannels.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myMCChannelsMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myMCChannels.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myMCChannelsMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 7;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myLLShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myLLShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myLLShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myLLShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 8;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSPipes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSPipesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSPipes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSPipesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 9;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubes.ContainsKey(sectionName);
-                var shape1Dec = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubesDecimal.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1Dec || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubes.ContainsKey(sectionName);
+                var foundDecimal = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubesDecimal.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myHSSTubesMetric.ContainsKey(sectionName);
+                if (found || foundDecimal || foundMetric)
                 {
                     ShapeType = 10;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myHPShapes.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myHPShapesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myHPShapes.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myHPShapesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 11;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myCChannels.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myCChannelsMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myCChannels.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myCChannelsMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 12;
                     return true;
                 }
-                shape1 = CORE.Grasshopper.Toolbox.SteelCatalog.myAngles.ContainsKey(sectionName);
-                shape1metric = CORE.Grasshopper.Toolbox.SteelCatalog.myAnglesMetric.ContainsKey(sectionName);
-                if (shape1 || shape1metric)
+                found = CORE.Grasshopper.Toolbox.SteelCatalog.myAngles.ContainsKey(sectionName);
+                foundMetric = CORE.Grasshopper.Toolbox.SteelCatalog.myAnglesMetric.ContainsKey(sectionName);
+                if (found || foundMetric)
                 {
                     ShapeType = 13;
                     return true;
