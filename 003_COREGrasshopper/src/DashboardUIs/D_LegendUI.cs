@@ -72,7 +72,7 @@ namespace CORE.Grasshopper.DashboardUIs
             // Seeds the previous location so the first Resize can tell whether the left edge
             // moved.
             oldFormLocation = this.Location;
-            this.Resize += new System.EventHandler(this.Form1_Resize);
+            this.Resize += new System.EventHandler(this.D_LegendUI_Resize);
         }
 
         public void setimage(Bitmap a)
@@ -350,12 +350,12 @@ namespace CORE.Grasshopper.DashboardUIs
 
                     // Reads the cell size after the label is placed so MaximumSize can keep long
                     // names wrapping inside their half of the cell instead of widening the column.
-                    TableLayoutPanelCellPosition index1 = n.GetCellPosition(labelName);
+                    TableLayoutPanelCellPosition cellPosition = n.GetCellPosition(labelName);
 
-                    int ColumnWidth1 = n.GetColumnWidths()[index1.Column];
-                    int RowHeight1 = n.GetRowHeights()[index1.Row];
+                    int columnWidth = n.GetColumnWidths()[cellPosition.Column];
+                    int rowHeight = n.GetRowHeights()[cellPosition.Row];
 
-                    labelName.MaximumSize = new Size(ColumnWidth1, RowHeight1);
+                    labelName.MaximumSize = new Size(columnWidth, rowHeight);
                     labelName.TextAlign = ContentAlignment.BottomLeft;
                     labelName.AutoSize = true;
 
@@ -387,12 +387,12 @@ namespace CORE.Grasshopper.DashboardUIs
             this.ui_Description.Font = txtsettings.Font_description;
 
             // GetControlFromPosition takes column then row, so the outer loop walks columns and
-            // the inner loop rows; the swapped names follow that order.
-            int coloumnCount = this.tableLayoutPanel2.RowCount;
-            int RowCount = this.tableLayoutPanel2.ColumnCount;
-            for (int i = 0; i < RowCount; i++)
+            // the inner loop rows.
+            int rowCount = this.tableLayoutPanel2.RowCount;
+            int columnCount = this.tableLayoutPanel2.ColumnCount;
+            for (int i = 0; i < columnCount; i++)
             {
-                for (int j = 0; j < coloumnCount; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
                     if (i == 0 & j == 0)
                     {
@@ -433,11 +433,11 @@ namespace CORE.Grasshopper.DashboardUIs
             this.ui_Title.Font = txtsettings.Font_title;
             this.ui_Description.Font = txtsettings.Font_description;
 
-            int coloumnCount = this.tableLayoutPanel2.RowCount;
-            int RowCount = this.tableLayoutPanel2.ColumnCount;
-            for (int i = 0; i < RowCount; i++)
+            int rowCount = this.tableLayoutPanel2.RowCount;
+            int columnCount = this.tableLayoutPanel2.ColumnCount;
+            for (int i = 0; i < columnCount; i++)
             {
-                for (int j = 0; j < coloumnCount; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
                     Label a = (this.tableLayoutPanel2.GetControlFromPosition(i, j)) as Label;
                     if (a != null)
@@ -461,11 +461,11 @@ namespace CORE.Grasshopper.DashboardUIs
             this.ui_Title.Font = txtsettings.Font_title;
             this.ui_Description.Font = txtsettings.Font_description;
 
-            int coloumnCount = this.tableLayoutPanel2.RowCount;
-            int RowCount = this.tableLayoutPanel2.ColumnCount;
-            for (int i = 0; i < RowCount; i++)
+            int rowCount = this.tableLayoutPanel2.RowCount;
+            int columnCount = this.tableLayoutPanel2.ColumnCount;
+            for (int i = 0; i < columnCount; i++)
             {
-                for (int j = 0; j < coloumnCount; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
                     TableLayoutPanel a = (this.tableLayoutPanel2.GetControlFromPosition(i, j)) as TableLayoutPanel;
 
@@ -509,7 +509,6 @@ namespace CORE.Grasshopper.DashboardUIs
 
             this.BackgroundImage?.Dispose();
             this.BackgroundImage = bg;
-            Image bg1 = bg;
 
             this.ui_Title.BackColor = Color.Transparent;
             this.ui_Description.BackColor = Color.Transparent;
@@ -573,7 +572,7 @@ namespace CORE.Grasshopper.DashboardUIs
         /// moved, the left edge was dragged, so the right panel stays fixed; otherwise the left
         /// panel does.
         /// </summary>
-        private void Form1_Resize(object sender, EventArgs e)
+        private void D_LegendUI_Resize(object sender, EventArgs e)
         {
             splitContainer1.IsSplitterFixed = true;
 
