@@ -97,11 +97,11 @@ namespace CORE.Grasshopper
 
                 // Nulled slots are dropped, so output order follows input order minus the
                 // duplicates.
-                foreach (GH_Line pt in multiList)
+                foreach (GH_Line line in multiList)
                 {
-                    if (pt != null)
+                    if (line != null)
                     {
-                        outputLines.Add(pt, currentPath);
+                        outputLines.Add(line, currentPath);
                     }
                 }
             }

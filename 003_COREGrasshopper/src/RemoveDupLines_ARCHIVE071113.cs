@@ -77,7 +77,7 @@ namespace CORE.Grasshopper
             else
             {
                 // Check that all input curves are lines.  If they are not, set them to be null.
-                List<Rhino.Geometry.Curve> lineTree1 = new List<Rhino.Geometry.Curve>();
+                List<Rhino.Geometry.Curve> linearLines = new List<Rhino.Geometry.Curve>();
 
                 foreach (Rhino.Geometry.Curve c in lineTree)
                 {
@@ -88,16 +88,16 @@ namespace CORE.Grasshopper
                         if (!c.IsLinear())
                         {
                             AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Only linear curves are able to be checked for duplicates, any non-linear curves will be replaced with nulls.");
-                            lineTree1.Add(null);
+                            linearLines.Add(null);
                         }
                         else
                         {
-                            lineTree1.Add(c);
+                            linearLines.Add(c);
                         }
                     }
                     catch (NullReferenceException)
                     {
-                        lineTree1.Add(null);
+                        linearLines.Add(null);
                     }
                 }
 
@@ -114,7 +114,7 @@ namespace CORE.Grasshopper
                     }
                     else
                     {
-                        activeLineTree.Add(lineTree1[i]);
+                        activeLineTree.Add(linearLines[i]);
                     }
                 }
 

@@ -66,8 +66,7 @@ namespace CORE.Grasshopper
 
                 for (int j = 0; j < lineListCheck.Count; j++) // for each line in the list we want to check against all other lines in the list
                 {
-                    Line line_1 = new Line();
-                    line_1 = lineListCheck[j];
+                    Line line_1 = lineListCheck[j];
 
                     int k = 0;
                     foreach (Line line_2 in lineListCheck)

@@ -69,7 +69,7 @@ namespace CORE.Grasshopper
                 {
                     // Each GH_Point is unwrapped so RhinoCommon receives plain Point3d values; a null item
                     // is passed over.
-                    if (p != null) pointlist.Add((Point3d)p.Value);
+                    if (p != null) pointlist.Add(p.Value);
                 }
 
                 // Only points in the same branch are compared, so duplicates in other branches are

@@ -64,9 +64,9 @@ namespace CORE.Grasshopper
                 // add the points to the list
                 foreach (GH_Point p in pointTree.Branches[i])
                 {
-                    // The explicit cast unwraps the goo into a plain Point3d list for RhinoCommon; a null
-                    // item is passed over.
-                    if (p != null) pointlist.Add((Point3d)p.Value);
+                    // The goo is unwrapped into a plain Point3d list for RhinoCommon; a null item is
+                    // passed over.
+                    if (p != null) pointlist.Add(p.Value);
                 }
 
                 // CullDuplicates works within a single branch only, so points in different
