@@ -56,11 +56,9 @@ namespace CORE.Grasshopper.Platypus
 
                 point.Deserialize_Xml(xmlString.ToString());
 
-                var chunk = point as GH_Chunk;
-                var item = (GH_Item)chunk.Items[0];
-                var ghItem = item as GH_Item;
+                var item = point.Items[0];
 
-                var point3d = ghItem._point3d;
+                var point3d = item._point3d;
                 Rhino.Geometry.Point3d ptGeo = new Rhino.Geometry.Point3d(point3d.x, point3d.y, point3d.z);
                 GHpoints.Add(new GH_Point(ptGeo));
             }
@@ -74,10 +72,8 @@ namespace CORE.Grasshopper.Platypus
 
                 curve.Deserialize_Xml(xmlString.ToString());
 
-                var chunk = curve as GH_Chunk;
-                var item = (GH_Item)chunk.Items[1];
-                var ghItem = item as GH_Item;
-                var byteArr = ghItem._bytearray;
+                var item = curve.Items[1];
+                var byteArr = item._bytearray;
 
 
                 Rhino.Geometry.Curve crvGeo = GH_Convert.ByteArrayToCommonObject<Rhino.Geometry.Curve>(byteArr);
@@ -94,10 +90,8 @@ namespace CORE.Grasshopper.Platypus
 
                 brep.Deserialize_Xml(xmlString.ToString());
 
-                var chunk = brep as GH_Chunk;
-                var item = (GH_Item)chunk.Items[0];
-                var ghItem = item as GH_Item;
-                var byteArr = ghItem._bytearray;
+                var item = brep.Items[0];
+                var byteArr = item._bytearray;
 
 
                 Rhino.Geometry.Brep brepGeo = GH_Convert.ByteArrayToCommonObject<Rhino.Geometry.Brep>(byteArr);
@@ -114,10 +108,8 @@ namespace CORE.Grasshopper.Platypus
 
                 mesh.Deserialize_Xml(xmlString.ToString());
 
-                var chunk = mesh as GH_Chunk;
-                var item = (GH_Item)chunk.Items[0];
-                var ghItem = item as GH_Item;
-                var byteArr = ghItem._bytearray;
+                var item = mesh.Items[0];
+                var byteArr = item._bytearray;
 
 
                 Rhino.Geometry.Mesh meshGeo = GH_Convert.ByteArrayToCommonObject<Rhino.Geometry.Mesh>(byteArr);

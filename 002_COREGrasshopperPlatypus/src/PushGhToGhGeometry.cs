@@ -142,7 +142,7 @@ namespace CORE.Grasshopper.Platypus
         {
             try
             {
-                ((System.Windows.Forms.Control)Instances.ActiveCanvas).Invoke(new System.Windows.Forms.MethodInvoker(
+                Instances.ActiveCanvas.Invoke(new System.Windows.Forms.MethodInvoker(
                         () =>
                         {
                             // Expiring the solution re-runs SolveInstance over the inputs and
