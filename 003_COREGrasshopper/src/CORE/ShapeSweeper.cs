@@ -499,47 +499,47 @@ namespace CORE
                     // (0,0,0), so no offset is applied.
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt19;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt20;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt21;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt22;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt23;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt24;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt25;
                             }
@@ -620,47 +620,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt16;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt19;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt20;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt21;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt22;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt23;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt24;
                             }
@@ -735,47 +735,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt8;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt10;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt11;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt12;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt13;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt14;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt15;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt16;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt17;
                             }
@@ -850,47 +850,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt8;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt9;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt10;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt11;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt12;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt13;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt14;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt15;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt16;
                             }
@@ -968,47 +968,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt12;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt13;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt14;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt15;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt16;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt19;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt20;
                             }
@@ -1084,47 +1084,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt8;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt12;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt13;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt14;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt15;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt16;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt19;
                             }
@@ -1350,47 +1350,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt16;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt19;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt20;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt21;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt22;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt23;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt24;
                             }
@@ -1464,47 +1464,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt1;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt2;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt3;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt4;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt5;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt6;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt7;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt8;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt9;
                             }
@@ -1776,47 +1776,47 @@ namespace CORE
 
                     switch (shapeJustification)
                     {
-                        case 0:
+                        case (int)eJustification.TopLeft:
                             {
                                 originPoint = pt17;
                             }
                             break;
-                        case 1:
+                        case (int)eJustification.TopCenter:
                             {
                                 originPoint = pt18;
                             }
                             break;
-                        case 2:
+                        case (int)eJustification.TopRight:
                             {
                                 originPoint = pt19;
                             }
                             break;
-                        case 3:
+                        case (int)eJustification.CenterLeft:
                             {
                                 originPoint = pt20;
                             }
                             break;
-                        case 4:
+                        case (int)eJustification.Centroid:
                             {
                                 originPoint = pt21;
                             }
                             break;
-                        case 5:
+                        case (int)eJustification.CenterRight:
                             {
                                 originPoint = pt22;
                             }
                             break;
-                        case 6:
+                        case (int)eJustification.BottomLeft:
                             {
                                 originPoint = pt23;
                             }
                             break;
-                        case 7:
+                        case (int)eJustification.BottomCenter:
                             {
                                 originPoint = pt24;
                             }
                             break;
-                        case 8:
+                        case (int)eJustification.BottomRight:
                             {
                                 originPoint = pt25;
                             }
