@@ -177,8 +177,7 @@ namespace CORE.Grasshopper
                         // skipped, and any exception here is swallowed, which leaves the lists
                         // partly filled.
                         var sources = slidersInput.Sources;
-                        var sourcesAny = sources.Any();
-                        if (sourcesAny)
+                        if (sources.Any())
                         {
                             foreach (var source in sources)
                             {
@@ -197,13 +196,13 @@ namespace CORE.Grasshopper
                         {
                             try
                             {
-                                GH_NumberSlider tmp = docObject as GH_NumberSlider;
-                                if (tmp != null)
+                                GH_NumberSlider slider = docObject as GH_NumberSlider;
+                                if (slider != null)
                                 {
-                                    if (guids.Contains(tmp.InstanceGuid))
+                                    if (guids.Contains(slider.InstanceGuid))
                                     {
                                         //if by chance we have some extral sliders in our grasssolver that are not input in brute force, they will not be incuded in this run
-                                        In_SliderList.Add(tmp);
+                                        In_SliderList.Add(slider);
                                     }
                                 }
                             }

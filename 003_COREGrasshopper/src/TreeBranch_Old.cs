@@ -60,14 +60,14 @@ namespace CORE.Grasshopper
             }
             else
             {
-                List<IGH_Goo> specificPoint = new List<IGH_Goo>();
+                List<IGH_Goo> branchItems = new List<IGH_Goo>();
                 // The items are copied one by one into a new list, so an empty branch yields an
                 // empty list.
                 for (int i = 0; i < myTree.Branches[index].Count; i++)
                 {
-                    specificPoint.Add(myTree.Branches[index][i]);
+                    branchItems.Add(myTree.Branches[index][i]);
                 }
-                DA.SetDataList(0, specificPoint);
+                DA.SetDataList(0, branchItems);
             }
         }
 
